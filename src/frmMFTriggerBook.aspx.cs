@@ -80,6 +80,7 @@ public partial class MF_frmMFTriggerBook : LORVETRO.BasePage
                 }
             }
 
+            ddlExchange.SelectedIndex = -1;
             ddlExchange.DataSource = dtExchangeList;
             ddlExchange.DataTextField = "sExchangeName";
             ddlExchange.DataValueField = "nExchangeCode";
@@ -141,6 +142,7 @@ public partial class MF_frmMFTriggerBook : LORVETRO.BasePage
             
            
 
+            ddlAMCName.SelectedIndex = -1;
             ddlAMCName.DataSource = dtFunds;
             ddlAMCName.DataTextField = "sAMCName";
             ddlAMCName.DataValueField = "sAMCCode";

@@ -1,0 +1,8 @@
+namespace UserControls
+{
+    public enum ScripWindow
+    {
+        AddTrigger,
+        ModifyTrigger
+    }
+}
