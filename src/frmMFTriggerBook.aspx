@@ -6,7 +6,7 @@
     <title>MF Trigger Book</title>
     <script type="text/javascript" src="/stubs/ScripWindow.js"></script>
     <script type="text/javascript">
-        function GetRowBoxes(objHeaderBox) {
+        function GetRowBoxes() {
             var arrBoxes = document.getElementById('<%= grdOrderBook.ClientID %>').querySelectorAll('input[type=checkbox]');
             return Array.prototype.filter.call(arrBoxes, function (objBox) { return objBox.id.indexOf('chkSelectAll') < 0; });
         }
@@ -15,7 +15,7 @@
             return true;
         }
         function MarkRejectAll(objRowBox) {
-            var objHeaderBox = document.querySelector('input[id$=chkSelectAll]');
+            var objHeaderBox = document.querySelector('input[id*=chkSelectAll]');
             objHeaderBox.checked = GetRowBoxes().every(function (objBox) { return objBox.checked; });
             return true;
         }
