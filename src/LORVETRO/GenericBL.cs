@@ -5,7 +5,6 @@ using System.Data;
 using System.Globalization;
 using System.IO;
 using System.Web;
-using System.Web.Caching;
 using System.Web.Hosting;
 using Npgsql;
 
