@@ -22,6 +22,6 @@ INSERT INTO mftrigger (UserID, GroupID, nSchemeCode, Scheme_Name, sAMCCode, sAMC
     ('C1001', 'G1', 103, 'HDFC Mid-Cap Opportunities Fund', 'HDF', 'HDFC Mutual Fund', 8, 8, 'HMC01G', 'G', 'P', 'DEMAT', 'F1001', 10000, 'INDEX', 72000, 1, '2026-11-03 10:00'),
     ('C1001', 'G1', 104, 'ICICI Value Discovery Fund', 'ICI', 'ICICI Prudential Mutual Fund', 1, 1, 'IVD01D', 'D', 'P', 'DEMAT', 'F1002', 3000, 'NAV', 301.25, 2, '2026-11-04 10:00'),
     ('C1001', 'G1', 105, 'HDFC Balanced Advantage Fund', 'HDF', 'HDFC Mutual Fund', 1, 1, 'HBA01G', 'G', 'R', 'DEMAT', 'F1001', 1500, 'INDEX', 21800, 3, '2026-11-05 10:00'),
-    ('C1001', 'G1', 106, 'HDFC Index Fund - Nifty 50 Plan', 'HDF', 'HDFC Mutual Fund', 1, 1, 'HIN50G', 'G', 'P', 'DEMAT', 'F1001', 2000, 'NAV', 180.125, 1, '2026-11-06 10:00'),
+    ('C1001', 'G1', 106, 'HDFC Index Fund - Nifty 50 Plan', 'HDF', 'HDFC Mutual Fund', 1, 1, 'HIN50G', 'G', 'P', 'DEMAT', 'F1001\O''NEIL', 2000, 'NAV', 180.125, 1, '2026-11-06 10:00'),
     ('C2002', 'G2', 201, 'SBI Small Cap Fund - Growth', 'SBI', 'SBI Mutual Fund', 8, 8, 'SSC01G', 'G', 'P', 'DEMAT', 'F2001', 7000, 'NAV', 145.75, 1, '2026-11-07 10:00'),
     ('C2002', 'G2', 202, 'SBI Bluechip Fund - Growth', 'SBI', 'SBI Mutual Fund', 8, 8, 'SBC01G', 'G', 'R', 'DEMAT', 'F2001', 4000, 'INDEX', 71500, 3, '2026-11-08 10:00');

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Web;
 using System.Web.UI.WebControls;
 using LORVETRO;
 using LORVETRO.GenericBL;
@@ -244,23 +245,29 @@ public partial class MF_frmMFTriggerBook : LORVETRO.BasePage
 			DataTable dtTrigBook = null;
 
             GenericResponse gResponse = MFManager.GetTriggerOrders(SessionManager.GetLoggedinUser.UserInfo.MFConString,strClientID, strGroup, nStatus, strBuySell, strScripName, nExchangeCode, strTriggerType, strAMCCode, bAdmin);
-            // On a failed response the grid keeps whatever it held before; only the page index and
-            // the cleared message change.
             if (gResponse.ResponseStatus)
             {
 	            dtTrigBook = gResponse.ResponseDataset.Tables[0];
 	            intGrdRowCount = gResponse.ResponseDataset.Tables[0].Rows.Count;
 
-	            // The cancel button is only ever made visible here, never hidden, so it stays
-	            // shown on later empty results.
 	            if (intGrdRowCount > 0)
 	            {
 	                this.btnCancelOrders.Visible = true;
+	            }
+	            else
+	            {
+	                this.btnCancelOrders.Visible = false;
 	            }
 	            grdOrderBook.PageIndex = intpageindex;
 	            grdOrderBook.DataSource = dtTrigBook;
 	            grdOrderBook.DataBind();
 	            grdOrderBook.Visible = true;
+            }
+            else
+            {
+                lblMessage.Text = "Trigger orders could not be loaded.";
+                this.btnCancelOrders.Visible = false;
+                this.grdOrderBook.Visible = false;
             }
         }
         catch (Exception ex)
@@ -325,9 +332,9 @@ public partial class MF_frmMFTriggerBook : LORVETRO.BasePage
                 string TriggerType = Convert.ToString(dr["sTriggerType"]);
                 int nMarketSegment = Convert.ToInt32(dr["nMarketSegmentId"]);
                 string strscripName = string.Empty;
-                // Single quotes in the scheme name become backticks because the name is placed
-                // inside a single-quoted JavaScript argument below; a raw quote would end the
-                // string early. The other values in that call are inserted as they come.
+                // Single quotes in the scheme name become backticks. Every text value in the
+                // PopulateScripInTB call below is JavaScript-encoded, so none can end its
+                // single-quoted argument early.
                 strscripName = scripName.Replace('\'', '`');               
 
                 // The full fund house name is read from the bound cell before it is shortened, so
@@ -371,7 +378,7 @@ public partial class MF_frmMFTriggerBook : LORVETRO.BasePage
                     {
                         HyperLink hlnkRenewAmount = new HyperLink();
                         hlnkRenewAmount.Text = "Re-Initiate";
-                        hlnkRenewAmount.Attributes.Add("onclick", "javascript:return PopulateScripInTB('TRIGBOOK','" + UserID + "','" + GroupID + "','" + scheme_code + "','" + strscripName + "','" + strAMC + "','" + BuySell + "','" + nExchangeCode + "','" + ((int)ScripWindow.AddTrigger).ToString() + "'" + ",'" + sTransactionMode + "'," + "'" + sFolioNo + "'" + ",'" + String.Empty + "'" + ",'" + nAmount + "'" + ",'" + nTriggerID + "'" + ",'" + TriggerType + "'" + ");");
+                        hlnkRenewAmount.Attributes.Add("onclick", "javascript:return PopulateScripInTB('TRIGBOOK','" + HttpUtility.JavaScriptStringEncode(UserID) + "','" + HttpUtility.JavaScriptStringEncode(GroupID) + "','" + HttpUtility.JavaScriptStringEncode(scheme_code) + "','" + HttpUtility.JavaScriptStringEncode(strscripName) + "','" + HttpUtility.JavaScriptStringEncode(strAMC) + "','" + HttpUtility.JavaScriptStringEncode(BuySell) + "','" + HttpUtility.JavaScriptStringEncode(nExchangeCode) + "','" + ((int)ScripWindow.AddTrigger).ToString() + "'" + ",'" + HttpUtility.JavaScriptStringEncode(sTransactionMode) + "'," + "'" + HttpUtility.JavaScriptStringEncode(sFolioNo) + "'" + ",'" + String.Empty + "'" + ",'" + nAmount + "'" + ",'" + nTriggerID + "'" + ",'" + HttpUtility.JavaScriptStringEncode(TriggerType) + "'" + ");");
                         hlnkRenewAmount.NavigateUrl = "#";
                         hlnkRenewAmount.CssClass = "lnkTxt";
                         e.Row.Cells[VAL_VIEWLNK_INDEX].Controls.Add(hlnkRenewAmount);
@@ -386,7 +393,7 @@ public partial class MF_frmMFTriggerBook : LORVETRO.BasePage
                     {
                         HyperLink hlnkRenewExpiry = new HyperLink();
                         hlnkRenewExpiry.Text = "Edit";
-                        hlnkRenewExpiry.Attributes.Add("onclick", "javascript:return PopulateScripInTB('TRIGBOOK','" + UserID + "','" + GroupID + "','" + scheme_code + "','" + strscripName + "','" + strAMC + "','" + BuySell + "','" + nExchangeCode + "','" + ((int)ScripWindow.ModifyTrigger).ToString() + "'" + ",'" + sTransactionMode + "'," + "'" + sFolioNo + "'" + ",'" + String.Empty + "'" + ",'" + nAmount + "'" + ",'" + nTriggerID + "'" + ",'" + TriggerType + "'" + ");");
+                        hlnkRenewExpiry.Attributes.Add("onclick", "javascript:return PopulateScripInTB('TRIGBOOK','" + HttpUtility.JavaScriptStringEncode(UserID) + "','" + HttpUtility.JavaScriptStringEncode(GroupID) + "','" + HttpUtility.JavaScriptStringEncode(scheme_code) + "','" + HttpUtility.JavaScriptStringEncode(strscripName) + "','" + HttpUtility.JavaScriptStringEncode(strAMC) + "','" + HttpUtility.JavaScriptStringEncode(BuySell) + "','" + HttpUtility.JavaScriptStringEncode(nExchangeCode) + "','" + ((int)ScripWindow.ModifyTrigger).ToString() + "'" + ",'" + HttpUtility.JavaScriptStringEncode(sTransactionMode) + "'," + "'" + HttpUtility.JavaScriptStringEncode(sFolioNo) + "'" + ",'" + String.Empty + "'" + ",'" + nAmount + "'" + ",'" + nTriggerID + "'" + ",'" + HttpUtility.JavaScriptStringEncode(TriggerType) + "'" + ");");
                         hlnkRenewExpiry.NavigateUrl = "#";
                         hlnkRenewExpiry.CssClass = "lnkTxt";
                         e.Row.Cells[VAL_EDITLNK_INDEX].Controls.Add(hlnkRenewExpiry);
@@ -448,16 +455,19 @@ public partial class MF_frmMFTriggerBook : LORVETRO.BasePage
             }
 
             int nRows = grdOrderBook.Rows.Count;
+            int intChecked = 0;
+            int intFailed = 0;
 
             // Walks only the rows of the current grid page, so a selection survives only on the
             // page being shown. Each checked row is cancelled one by one; if one throws, the rows
-            // after it are skipped, and the success message and rebind below do not run.
+            // after it are skipped, and the message and rebind below do not run.
             for (int nIndex = 0; nIndex < nRows; nIndex++)
             {
                 CheckBox cb = (CheckBox)(grdOrderBook.Rows[nIndex].Cells[0].FindControl("chk"));
 
                 if (cb.Checked)
                 {
+                    intChecked++;
                     // The trigger id is taken from the grid's first data key and not from a cell,
                     // so the grid's DataKeyNames must list it first.
                     DataKey dt = grdOrderBook.DataKeys[nIndex];
@@ -465,15 +475,28 @@ public partial class MF_frmMFTriggerBook : LORVETRO.BasePage
                     objTrigger = dt.Values[0];
                     intTriggerId = Convert.ToInt32(objTrigger);
 
-                    MFManager.CancelTriggerOrder(bAdmin, SessionManager.GetLoggedinUser.UserInfo.MFConString, strClientID, strGroup, intTriggerId);
+                    GenericResponse gResponse = MFManager.CancelTriggerOrder(bAdmin, SessionManager.GetLoggedinUser.UserInfo.MFConString, strClientID, strGroup, intTriggerId);
+                    if (!gResponse.ResponseStatus)
+                    {
+                        intFailed++;
+                    }
                 }
             }
             // Rebinds from page 0 so cancelled triggers show their new status and lose their
             // checkboxes.
             BindTriggerBook(0, false);
-            // Shown after the loop whether or not any box was checked, and whether or not each
-            // cancel call returned success.
-            ShowCustomizedErrorMessage("Selected transactions cancelled successfully.", this.Page, this.GetType());
+            if (intChecked == 0)
+            {
+                ShowCustomizedErrorMessage("Select the transactions to cancel.", this.Page, this.GetType());
+            }
+            else if (intFailed > 0)
+            {
+                ShowCustomizedErrorMessage(intFailed + " of the selected transactions could not be cancelled.", this.Page, this.GetType());
+            }
+            else
+            {
+                ShowCustomizedErrorMessage("Selected transactions cancelled successfully.", this.Page, this.GetType());
+            }
         }
         catch (Exception ex)
         {

@@ -84,6 +84,8 @@ public class TriggerBookTests
         Assert.Equal(new[] { "180.1250", "21800.00" }, new[] { lstRows[0][11], lstRows[1][11] });
         Assert.Equal(new[] { true, false, false, true, true }, lstRows.Select(strCells => strCells[0].Contains("$chk\"")));
         Assert.Contains(">Edit<", lstRows[0][2]);
+        string[] strArgs = Regex.Matches(Attribute(lstRows[0][2], "onclick"), "'((?:[^'\\\\]|\\\\.)*)'").Select(mtArg => Regex.Unescape(mtArg.Groups[1].Value)).ToArray();
+        Assert.Equal(new[] { "C1001", "F1001\\O'NEIL", "NAV" }, new[] { strArgs[1], strArgs[10], strArgs[14] });
         Assert.Contains(">Re-Initiate<", lstRows[1][1]);
         Assert.Contains("frmHistoryTriggerBook.aspx?TrigId=5\">History<", lstRows[1][2]);
         Assert.Equal(new[] { "&nbsp;", "&nbsp;" }, new[] { lstRows[3][1], lstRows[3][2] });
@@ -136,6 +138,7 @@ public class TriggerBookTests
     public void CancelTickedPendingTriggers()
     {
         SignIn("C1001");
+        string strFirstPage = strPage;
         PostBack("grdOrderBook$ctl02$chk", "on", "btnCancelOrders", "Cancel Selected");
         string[] strCells = Rows()[0];
         Assert.Equal(new[] { "HDFC Index Fund - Nifty 50 Plan", "Cancelled", "" }, new[] { strCells[5], strCells[10], strCells[0] });
@@ -145,7 +148,10 @@ public class TriggerBookTests
         List<string[]> lstBefore = Rows();
         PostBack("btnCancelOrders", "Cancel Selected");
         Assert.Equal(lstBefore, Rows());
-        Assert.Contains("alert('Selected transactions cancelled successfully.')", strPage);
+        Assert.Contains("alert('Select the transactions to cancel.')", strPage);
+        strPage = strFirstPage;
+        PostBack("grdOrderBook$ctl02$chk", "on", "btnCancelOrders", "Cancel Selected");
+        Assert.Contains("alert('1 of the selected transactions could not be cancelled.')", strPage);
     }
 
     [Fact]

@@ -68,7 +68,13 @@ namespace LORVETRO.MutualFundBL
 
         public static GenericResponse CancelTriggerOrder(bool bAdmin, string strConString, string strClientID, string strGroup, int intTriggerId)
         {
-            return SqlHelper.Execute(strConString, "UPDATE mftrigger SET nStatus = 3 WHERE nTriggerID = @p0 AND nStatus = 1 AND (@p1 OR (UserID = @p2 AND GroupID = @p3))", intTriggerId, bAdmin, strClientID, strGroup);
+            GenericResponse gResponse = SqlHelper.Execute(strConString, "UPDATE mftrigger SET nStatus = 3 WHERE nTriggerID = @p0 AND nStatus = 1 AND (@p1 OR (UserID = @p2 AND GroupID = @p3)) RETURNING nTriggerID", intTriggerId, bAdmin, strClientID, strGroup);
+            if (gResponse.ResponseStatus && gResponse.ResponseDataset.Tables[0].Rows.Count == 0)
+            {
+                gResponse.ResponseStatus = false;
+                gResponse.Messages.Add("Trigger " + intTriggerId + " is not a pending trigger of this client.");
+            }
+            return gResponse;
         }
     }
 }
