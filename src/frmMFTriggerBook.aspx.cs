@@ -318,7 +318,7 @@ public partial class MF_frmMFTriggerBook : LORVETRO.BasePage
                 string scheme_code = Convert.ToString(dr["nSchemeCode"]);
                 string scripName = Convert.ToString(dr["Scheme_Name"]);
                 string strAMC = Convert.ToString(dr["sAMCCode"]);
-                string nExchangeCode = Convert.ToString(dr["nExchangeCode"]);
+                string strExchangeCode = Convert.ToString(dr["nExchangeCode"]);
                 string sAMCSchemeCode = Convert.ToString(dr["sAMCSchemeCode"]);
                 string OptionCode = Convert.ToString(dr["OptionCode"]);
                 string UserID = Convert.ToString(dr["UserID"]);
@@ -376,12 +376,12 @@ public partial class MF_frmMFTriggerBook : LORVETRO.BasePage
                     // so the same row never gets both Re-Initiate and Edit.
                     if (nstatus != 1)
                     {
-                        HyperLink hlnkRenewAmount = new HyperLink();
-                        hlnkRenewAmount.Text = "Re-Initiate";
-                        hlnkRenewAmount.Attributes.Add("onclick", "javascript:return PopulateScripInTB('TRIGBOOK','" + HttpUtility.JavaScriptStringEncode(UserID) + "','" + HttpUtility.JavaScriptStringEncode(GroupID) + "','" + HttpUtility.JavaScriptStringEncode(scheme_code) + "','" + HttpUtility.JavaScriptStringEncode(strscripName) + "','" + HttpUtility.JavaScriptStringEncode(strAMC) + "','" + HttpUtility.JavaScriptStringEncode(BuySell) + "','" + HttpUtility.JavaScriptStringEncode(nExchangeCode) + "','" + ((int)ScripWindow.AddTrigger).ToString() + "'" + ",'" + HttpUtility.JavaScriptStringEncode(sTransactionMode) + "'," + "'" + HttpUtility.JavaScriptStringEncode(sFolioNo) + "'" + ",'" + String.Empty + "'" + ",'" + nAmount + "'" + ",'" + nTriggerID + "'" + ",'" + HttpUtility.JavaScriptStringEncode(TriggerType) + "'" + ");");
-                        hlnkRenewAmount.NavigateUrl = "#";
-                        hlnkRenewAmount.CssClass = "lnkTxt";
-                        e.Row.Cells[VAL_VIEWLNK_INDEX].Controls.Add(hlnkRenewAmount);
+                        HyperLink hlnkReInitiate = new HyperLink();
+                        hlnkReInitiate.Text = "Re-Initiate";
+                        hlnkReInitiate.Attributes.Add("onclick", "javascript:return PopulateScripInTB('TRIGBOOK','" + HttpUtility.JavaScriptStringEncode(UserID) + "','" + HttpUtility.JavaScriptStringEncode(GroupID) + "','" + HttpUtility.JavaScriptStringEncode(scheme_code) + "','" + HttpUtility.JavaScriptStringEncode(strscripName) + "','" + HttpUtility.JavaScriptStringEncode(strAMC) + "','" + HttpUtility.JavaScriptStringEncode(BuySell) + "','" + HttpUtility.JavaScriptStringEncode(strExchangeCode) + "','" + ((int)ScripWindow.AddTrigger).ToString() + "'" + ",'" + HttpUtility.JavaScriptStringEncode(sTransactionMode) + "'," + "'" + HttpUtility.JavaScriptStringEncode(sFolioNo) + "'" + ",'" + String.Empty + "'" + ",'" + nAmount + "'" + ",'" + nTriggerID + "'" + ",'" + HttpUtility.JavaScriptStringEncode(TriggerType) + "'" + ");");
+                        hlnkReInitiate.NavigateUrl = "#";
+                        hlnkReInitiate.CssClass = "lnkTxt";
+                        e.Row.Cells[VAL_VIEWLNK_INDEX].Controls.Add(hlnkReInitiate);
                     }
                 }
 
@@ -391,12 +391,12 @@ public partial class MF_frmMFTriggerBook : LORVETRO.BasePage
                 {
                     if (MFConfigManager.MF_EXCHNSE == "ON" && nMarketSegment == 1 && TriggerType == "INDEX" || (MFConfigManager.MF_EXCHBSE == "ON" && nMarketSegment == 8 && TriggerType == "INDEX" || TriggerType == "NAV"))
                     {
-                        HyperLink hlnkRenewExpiry = new HyperLink();
-                        hlnkRenewExpiry.Text = "Edit";
-                        hlnkRenewExpiry.Attributes.Add("onclick", "javascript:return PopulateScripInTB('TRIGBOOK','" + HttpUtility.JavaScriptStringEncode(UserID) + "','" + HttpUtility.JavaScriptStringEncode(GroupID) + "','" + HttpUtility.JavaScriptStringEncode(scheme_code) + "','" + HttpUtility.JavaScriptStringEncode(strscripName) + "','" + HttpUtility.JavaScriptStringEncode(strAMC) + "','" + HttpUtility.JavaScriptStringEncode(BuySell) + "','" + HttpUtility.JavaScriptStringEncode(nExchangeCode) + "','" + ((int)ScripWindow.ModifyTrigger).ToString() + "'" + ",'" + HttpUtility.JavaScriptStringEncode(sTransactionMode) + "'," + "'" + HttpUtility.JavaScriptStringEncode(sFolioNo) + "'" + ",'" + String.Empty + "'" + ",'" + nAmount + "'" + ",'" + nTriggerID + "'" + ",'" + HttpUtility.JavaScriptStringEncode(TriggerType) + "'" + ");");
-                        hlnkRenewExpiry.NavigateUrl = "#";
-                        hlnkRenewExpiry.CssClass = "lnkTxt";
-                        e.Row.Cells[VAL_EDITLNK_INDEX].Controls.Add(hlnkRenewExpiry);
+                        HyperLink hlnkEdit = new HyperLink();
+                        hlnkEdit.Text = "Edit";
+                        hlnkEdit.Attributes.Add("onclick", "javascript:return PopulateScripInTB('TRIGBOOK','" + HttpUtility.JavaScriptStringEncode(UserID) + "','" + HttpUtility.JavaScriptStringEncode(GroupID) + "','" + HttpUtility.JavaScriptStringEncode(scheme_code) + "','" + HttpUtility.JavaScriptStringEncode(strscripName) + "','" + HttpUtility.JavaScriptStringEncode(strAMC) + "','" + HttpUtility.JavaScriptStringEncode(BuySell) + "','" + HttpUtility.JavaScriptStringEncode(strExchangeCode) + "','" + ((int)ScripWindow.ModifyTrigger).ToString() + "'" + ",'" + HttpUtility.JavaScriptStringEncode(sTransactionMode) + "'," + "'" + HttpUtility.JavaScriptStringEncode(sFolioNo) + "'" + ",'" + String.Empty + "'" + ",'" + nAmount + "'" + ",'" + nTriggerID + "'" + ",'" + HttpUtility.JavaScriptStringEncode(TriggerType) + "'" + ");");
+                        hlnkEdit.NavigateUrl = "#";
+                        hlnkEdit.CssClass = "lnkTxt";
+                        e.Row.Cells[VAL_EDITLNK_INDEX].Controls.Add(hlnkEdit);
                     }
                 }
                 else
@@ -470,9 +470,9 @@ public partial class MF_frmMFTriggerBook : LORVETRO.BasePage
                     intChecked++;
                     // The trigger id is taken from the grid's first data key and not from a cell,
                     // so the grid's DataKeyNames must list it first.
-                    DataKey dt = grdOrderBook.DataKeys[nIndex];
+                    DataKey dkTrigger = grdOrderBook.DataKeys[nIndex];
                     object objTrigger = null;
-                    objTrigger = dt.Values[0];
+                    objTrigger = dkTrigger.Values[0];
                     intTriggerId = Convert.ToInt32(objTrigger);
 
                     GenericResponse gResponse = MFManager.CancelTriggerOrder(bAdmin, SessionManager.GetLoggedinUser.UserInfo.MFConString, strClientID, strGroup, intTriggerId);
