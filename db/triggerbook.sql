@@ -2,7 +2,7 @@ DROP TABLE IF EXISTS mftrigger, mfamc, users, mfexchangemaster;
 
 CREATE TABLE mfexchangemaster (nExchangeCode int PRIMARY KEY, sExchangeName varchar(20) NOT NULL);
 CREATE TABLE mfamc (sAMCCode varchar(10), sAMCName varchar(60) NOT NULL, nExchangeCode int REFERENCES mfexchangemaster, PRIMARY KEY (sAMCCode, nExchangeCode));
-CREATE TABLE users (UserId varchar(20) PRIMARY KEY, GroupId varchar(20) NOT NULL, UserUniqueId varchar(20) NOT NULL, UserMFExchangeId varchar(20) NOT NULL DEFAULT '', XPlazaGroupId varchar(20) NOT NULL DEFAULT '', IsAdmin boolean NOT NULL DEFAULT false);
+CREATE TABLE users (UserId varchar(20) PRIMARY KEY, GroupId varchar(20) NOT NULL, UserMFExchangeId varchar(20) NOT NULL DEFAULT '', XPlazaGroupId varchar(20) NOT NULL DEFAULT '', IsAdmin boolean NOT NULL DEFAULT false);
 CREATE TABLE mftrigger (
     nTriggerID serial PRIMARY KEY, UserID varchar(20) REFERENCES users, GroupID varchar(20) NOT NULL,
     nSchemeCode int NOT NULL, Scheme_Name varchar(100) NOT NULL, sAMCCode varchar(10) NOT NULL, sAMCName varchar(60) NOT NULL,
@@ -13,8 +13,8 @@ CREATE TABLE mftrigger (
 
 INSERT INTO mfexchangemaster VALUES (1, 'NSE'), (8, 'BSE');
 INSERT INTO mfamc VALUES ('HDF', 'HDFC Mutual Fund', 1), ('HDF', 'HDFC Mutual Fund', 8), ('ICI', 'ICICI Prudential Mutual Fund', 1), ('SBI', 'SBI Mutual Fund', 8);
-INSERT INTO users VALUES ('ADMIN', 'HO', 'U0', '', '', true), ('C1001', 'G1', 'U1', '1', 'X1', false),
-    ('C2002', 'G2', 'U2', '1,8', 'X2', false), ('C3003', 'G1', 'U3', '', 'X1', false);
+INSERT INTO users VALUES ('ADMIN', 'HO', '', '', true), ('C1001', 'G1', '1', 'X1', false),
+    ('C2002', 'G2', '1,8', 'X2', false), ('C3003', 'G1', '', 'X1', false);
 INSERT INTO mftrigger (UserID, GroupID, nSchemeCode, Scheme_Name, sAMCCode, sAMCName, nExchangeCode, nMarketSegmentId, sAMCSchemeCode, OptionCode,
     sTransactionType, sTransactionMode, sClientAccountNo, nAmount, sTriggerType, nTriggerValue, nStatus, dTriggerDate) VALUES
     ('C1001', 'G1', 101, 'HDFC Top 100 Fund - Growth', 'HDF', 'HDFC Mutual Fund', 1, 1, 'HT100G', 'G', 'P', 'DEMAT', 'F1001', 5000, 'NAV', 712.5, 1, '2026-11-01 10:00'),

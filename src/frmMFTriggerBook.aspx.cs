@@ -197,7 +197,6 @@ public partial class MF_frmMFTriggerBook : LORVETRO.BasePage
             lblMessage.Text = "";
             string strClientID = String.Empty;
             string strGroup = String.Empty;
-            string strClientName = String.Empty;
             bool bAdmin = false;
 
             if (GenericConfigManager.IsAdminUser)
@@ -227,7 +226,6 @@ public partial class MF_frmMFTriggerBook : LORVETRO.BasePage
                     // it.
                     strGroup = ClientIdSearchUC.GroupId.Trim();
                 }
-                string strBranch = ClientIdSearchUC.GroupId.Trim();
             }
             else
             {
@@ -241,7 +239,6 @@ public partial class MF_frmMFTriggerBook : LORVETRO.BasePage
             int nExchangeCode = Convert.ToInt32(ddlExchange.SelectedValue);
             string strTriggerType = ddlTriggerType.SelectedValue;
             string strAMCCode = ddlAMCName.SelectedValue;
-            string sConnectionString = SessionManager.GetLoggedinUser.UserInfo.MFConString;
 			DataTable dtTrigBook = null;
 
             GenericResponse gResponse = MFManager.GetTriggerOrders(SessionManager.GetLoggedinUser.UserInfo.MFConString,strClientID, strGroup, nStatus, strBuySell, strScripName, nExchangeCode, strTriggerType, strAMCCode, bAdmin);
@@ -319,8 +316,6 @@ public partial class MF_frmMFTriggerBook : LORVETRO.BasePage
                 string scripName = Convert.ToString(dr["Scheme_Name"]);
                 string strAMC = Convert.ToString(dr["sAMCCode"]);
                 string strExchangeCode = Convert.ToString(dr["nExchangeCode"]);
-                string sAMCSchemeCode = Convert.ToString(dr["sAMCSchemeCode"]);
-                string OptionCode = Convert.ToString(dr["OptionCode"]);
                 string UserID = Convert.ToString(dr["UserID"]);
                 string GroupID = Convert.ToString(dr["GroupID"]);
                 string BuySell = Convert.ToString(dr["sTransactionType"]);
@@ -331,11 +326,10 @@ public partial class MF_frmMFTriggerBook : LORVETRO.BasePage
                 string sFolioNo = Convert.ToString(dr["sClientAccountNo"]);
                 string TriggerType = Convert.ToString(dr["sTriggerType"]);
                 int nMarketSegment = Convert.ToInt32(dr["nMarketSegmentId"]);
-                string strscripName = string.Empty;
                 // Single quotes in the scheme name become backticks. Every text value in the
                 // PopulateScripInTB call below is JavaScript-encoded, so none can end its
                 // single-quoted argument early.
-                strscripName = scripName.Replace('\'', '`');               
+                string strscripName = scripName.Replace('\'', '`');               
 
                 // The full fund house name is read from the bound cell before it is shortened, so
                 // the tooltip still shows the whole name.
@@ -420,11 +414,9 @@ public partial class MF_frmMFTriggerBook : LORVETRO.BasePage
     {
         try
         {
-            string clientID = SessionManager.GetLoggedinUser.UserUniqueId;
             int intTriggerId;
             string strClientID = String.Empty;
             string strGroup = String.Empty;
-            string strClientName = String.Empty;
             bool bAdmin = false;
 
             if (GenericConfigManager.IsAdminUser)
@@ -446,7 +438,6 @@ public partial class MF_frmMFTriggerBook : LORVETRO.BasePage
                     }
                     strGroup = ClientIdSearchUC.GroupId.Trim();
                 }
-                string strBranch = ClientIdSearchUC.GroupId.Trim();
             }
             else
             {
@@ -471,9 +462,7 @@ public partial class MF_frmMFTriggerBook : LORVETRO.BasePage
                     // The trigger id is taken from the grid's first data key and not from a cell,
                     // so the grid's DataKeyNames must list it first.
                     DataKey dkTrigger = grdOrderBook.DataKeys[nIndex];
-                    object objTrigger = null;
-                    objTrigger = dkTrigger.Values[0];
-                    intTriggerId = Convert.ToInt32(objTrigger);
+                    intTriggerId = Convert.ToInt32(dkTrigger.Values[0]);
 
                     GenericResponse gResponse = MFManager.CancelTriggerOrder(bAdmin, SessionManager.GetLoggedinUser.UserInfo.MFConString, strClientID, strGroup, intTriggerId);
                     if (!gResponse.ResponseStatus)

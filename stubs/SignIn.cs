@@ -29,7 +29,6 @@ namespace Stubs
             LoggedinUser objUser = new LoggedinUser();
             objUser.UserId = Convert.ToString(drUser["UserId"]);
             objUser.GroupId = Convert.ToString(drUser["GroupId"]);
-            objUser.UserUniqueId = Convert.ToString(drUser["UserUniqueId"]);
             objUser.UserMFExchangeId = Convert.ToString(drUser["UserMFExchangeId"]);
             objUser.XPlazaGroupId = Convert.ToString(drUser["XPlazaGroupId"]);
             objUser.IsAdmin = Convert.ToBoolean(drUser["IsAdmin"]);

@@ -58,7 +58,6 @@ namespace LORVETRO.GenericBL
     {
         public string UserId;
         public string GroupId;
-        public string UserUniqueId;
         public string UserMFExchangeId;
         public string XPlazaGroupId;
         public bool IsAdmin;
