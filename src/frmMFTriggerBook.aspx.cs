@@ -88,7 +88,7 @@ public partial class MF_frmMFTriggerBook : LORVETRO.BasePage
             ddlExchange.DataBind();
 
             ListItem lstItem = new ListItem();
-            lstItem.Value = (0).ToString();
+            lstItem.Value = "0";
             lstItem.Text = "All";
             // "All" is put at position 0 with value 0. Later code reads this value back as the
             // exchange code, so 0 must stay valid for the data calls.
@@ -150,7 +150,7 @@ public partial class MF_frmMFTriggerBook : LORVETRO.BasePage
             ddlAMCName.DataBind();
            
             ListItem lstItem = new ListItem();
-            lstItem.Value = (0).ToString();
+            lstItem.Value = "0";
             lstItem.Text = "All";
             ddlAMCName.Items.Insert(0, lstItem);
 
@@ -298,7 +298,7 @@ public partial class MF_frmMFTriggerBook : LORVETRO.BasePage
         {
             if (e.Row.RowType == DataControlRowType.Header)
             {
-                CheckBox headerCheckBox = (CheckBox)e.Row.Cells[0].FindControl("chkSelectAll");
+                CheckBox headerCheckBox = (CheckBox)e.Row.Cells[VAL_CHKBOX_INDEX].FindControl("chkSelectAll");
                 headerCheckBox.Attributes.Add("onclick", "javascript:return SelectRejectOrders(this);");
 
                 for (int j = 1; j < e.Row.Cells.Count; j++)
@@ -454,7 +454,7 @@ public partial class MF_frmMFTriggerBook : LORVETRO.BasePage
             // after it are skipped, and the message and rebind below do not run.
             for (int nIndex = 0; nIndex < nRows; nIndex++)
             {
-                CheckBox cb = (CheckBox)(grdOrderBook.Rows[nIndex].Cells[0].FindControl("chk"));
+                CheckBox cb = (CheckBox)grdOrderBook.Rows[nIndex].Cells[VAL_CHKBOX_INDEX].FindControl("chk");
 
                 if (cb.Checked)
                 {
